@@ -1,0 +1,7 @@
+/// <summary>
+/// Single member MoveBlend equals 0; ToString gives "MoveBlend".
+/// </summary>
+public enum AnimationName
+{
+  MoveBlend,
+}

@@ -1,0 +1,8 @@
+public enum GameMode
+{
+  /// <summary>
+  /// Classic is 0, the default for unset fields.
+  /// </summary>
+  Classic,
+  Arcade,
+}

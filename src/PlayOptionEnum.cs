@@ -1,0 +1,8 @@
+public enum PlayOptionEnum
+{
+  /// <summary>
+  /// KeyBoard is 0, the default value.
+  /// </summary>
+  KeyBoard,
+  JoyStick,
+}

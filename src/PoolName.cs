@@ -1,0 +1,8 @@
+public enum PoolName
+{
+  /// <summary>
+  /// Enemy is 0, the default value.
+  /// </summary>
+  Enemy,
+  EnemyBlood,
+}

@@ -1,0 +1,9 @@
+public enum ScrollLevelDir
+{
+	/// <summary>
+	/// None is 0, the default value.
+	/// </summary>
+	None,
+	Left,
+	Right,
+}

@@ -1,0 +1,7 @@
+public enum UIEvent
+{
+  /// <summary>
+  /// Only member, 0, also the default value.
+  /// </summary>
+  SelectServerClose,
+}

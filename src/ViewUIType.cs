@@ -1,0 +1,5 @@
+public enum ViewUIType
+{
+	None,
+	GameOverPanel,
+}

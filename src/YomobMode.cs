@@ -1,0 +1,8 @@
+public enum YomobMode
+{
+	/// <summary>
+	/// Normal is 0, the default value.
+	/// </summary>
+	Normal,
+	Banner,
+}
