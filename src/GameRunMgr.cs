@@ -262,7 +262,7 @@ public class GameRunMgr : AbstractMgrBase
         bool isInit = (bool)parameter;
         SetSuspendGame(!isInit);
         var maskTarget = m_UICtrl.GetMaskTarget();
-        var handler = GameObject.FindGameObjectWithTag(TagManager.Player);
+        var handler = GameObject.FindGameObjectWithTag(GameTags.Player);
         // The mask over the launch window is centred on the ship's screen position, so the ship
         // must already be placed and Camera.main must exist when this runs.
         var pos = Camera.main.WorldToScreenPoint(handler.transform.position);

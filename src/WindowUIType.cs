@@ -12,4 +12,5 @@ public enum WindowUIType
   UIReStart,
   UISuccess,
   UILaunch,
+  UILevelSelect,
 }

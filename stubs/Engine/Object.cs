@@ -67,6 +67,12 @@ namespace UnityEngine
             return clone.GetComponent(original.GetType()) as T;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.SceneObjects().Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.m_Components.Where(c => !c.m_Destroyed).OfType<T>()).ToArray();
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Engine.SceneObjects())

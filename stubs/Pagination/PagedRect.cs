@@ -45,13 +45,14 @@ namespace UI.Pagination
         protected float dragStartTime;
         protected int currentPageBeforeDragStarted;
 
-        /// <summary>Parents the page here, shows it, and numbers it by its place when it has no number.</summary>
+        /// <summary>Parents the page here, shows it, numbers it by its place when it has no number; the first page added is the current one.</summary>
         public void AddPage(Page page)
         {
             page.transform.SetParent(transform, false);
             page.gameObject.SetActive(true);
             Pages.Add(page);
             if (page.PageNumber == 0) page.PageNumber = Pages.Count;
+            if (CurrentPage == 0) CurrentPage = page.PageNumber;
         }
 
         public void RemoveAllPages(bool destroyPageObjects)

@@ -1,0 +1,7 @@
+/// <summary>
+/// Names of the canvases that hold the windows.
+/// </summary>
+public static class UIWindowName
+{
+    public const string GameRunCanvas = "GameRunCanvas";
+}
