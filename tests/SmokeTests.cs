@@ -1,0 +1,11 @@
+using Xunit;
+
+public class SmokeTests : GameTest
+{
+    [Fact]
+    public void StartShows()
+    {
+        Restart(true);
+        Assert.Contains("Scene: GameStart", Host.Show());
+    }
+}
