@@ -19,8 +19,6 @@ public static class Host
 
     private static Vector3 s_Pointer;
 
-    private static bool s_PointerDown;
-
     /// <summary>Registers the scenes and assets, then loads GameStart and runs its first frame.</summary>
     public static void Start()
     {
@@ -55,11 +53,9 @@ public static class Host
             case "touch":
             case "drag":
                 s_Pointer = Camera.main.WorldToScreenPoint(new Vector3(Number(words[1]), Number(words[2]), 0));
-                s_PointerDown = true;
                 Engine.SetPointer(s_Pointer, true);
                 break;
             case "release":
-                s_PointerDown = false;
                 Engine.SetPointer(s_Pointer, false);
                 break;
             case "swipe":
