@@ -37,6 +37,12 @@ public class UserPeresistData : Singleton<UserPeresistData>
                 m_UserResource = JsonMapper.ToObject<UserResourceEntity>(json);
             }
         }
+        // With no upgrade pending, the temporary count is the real one, so minerals gained
+        // outside the ship house are not lost when an upgrade is confirmed.
+        if (!m_UpgradePending)
+        {
+            m_UserResource.TempMineralCount = m_UserResource.MineralCount;
+        }
         return m_UserResource;
     }
 
@@ -75,8 +81,7 @@ public class UserPeresistData : Singleton<UserPeresistData>
     /// </summary>
     public bool CheckUseMineral(int cost)
     {
-        UserResourceEntity user = GetUserResource();
-        return cost <= (m_UpgradePending ? user.TempMineralCount : user.MineralCount);
+        return cost <= GetUserResource().TempMineralCount;
     }
 
     /// <summary>
@@ -85,11 +90,7 @@ public class UserPeresistData : Singleton<UserPeresistData>
     public void TempUserMineral(int cost)
     {
         UserResourceEntity user = GetUserResource();
-        if (!m_UpgradePending)
-        {
-            user.TempMineralCount = user.MineralCount;
-            m_UpgradePending = true;
-        }
+        m_UpgradePending = true;
         user.TempMineralCount -= cost;
     }
 
