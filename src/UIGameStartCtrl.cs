@@ -116,7 +116,10 @@ public class UIGameStartCtrl : UIBase
     private void ShowLevelTitle(int level)
     {
         GameLevel levelData = Singleton<LocalDataMgr>.Instance.LoadGameLevelData().Find(l => l.Id == level);
-        m_LevelBar.SetLevelTitle(levelData.LevelTitle);
+        if (levelData != null)
+        {
+            m_LevelBar.SetLevelTitle(levelData.LevelTitle);
+        }
     }
 
     public void SetShipHorseData(List<ShipEntity> ships)

@@ -534,8 +534,7 @@ public class UILevelBar : UIBase {
         // 滚动条(成功界面调整处理)
         if (PageItemType != LevelBarItemType.GameSuccessItem) {
 
-            // Reads m_MaxLevel before it is updated below, so this uses the previous call's value.
-            if (m_MaxLevel <= 4) {
+            if (maxLevel <= 4) {
                 m_ScrollPage.SetCurrentPage(remainder);
             } else {
                 m_ScrollPage.SetCurrentPage(2);
