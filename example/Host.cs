@@ -75,7 +75,10 @@ public static class Host
             default:
                 return "Commands: " + Help;
         }
+        string scene = SceneManager.GetActiveScene().name;
         Step(1);
+        // A scene loaded at the end of that frame starts in the next one.
+        if (SceneManager.GetActiveScene().name != scene) Step(1);
         return "";
     }
 

@@ -21,7 +21,6 @@ namespace UnityEngine
         private static HashSet<(Collider2D, Collider2D)> s_Contacts = new HashSet<(Collider2D, Collider2D)>();
         private static int s_Building;
         private static bool s_BuildingAsset;
-        private static bool s_InFrame;
         private static string s_PendingScene;
 
         /// <summary>Exceptions thrown by scripts; like Unity, they are logged and play goes on.</summary>
@@ -53,14 +52,9 @@ namespace UnityEngine
             Input.s_Axes[axisName] = value;
         }
 
-        /// <summary>Loads a scene now (outside a frame) or at the end of the frame.</summary>
+        /// <summary>Loads a scene now; a script's request (SceneManager.LoadScene) waits for the end of the frame.</summary>
         public static void LoadScene(string name)
         {
-            if (s_InFrame)
-            {
-                s_PendingScene = name;
-                return;
-            }
             foreach (GameObject go in s_Objects.Where(g => g.transform.parent == null && !g.m_KeepOnLoad).ToList())
             {
                 DestroyNow(go);
@@ -88,7 +82,6 @@ namespace UnityEngine
         /// <summary>Runs one frame of dt seconds.</summary>
         public static void Step(float dt)
         {
-            s_InFrame = true;
             Time.Advance(dt);
             List<MonoBehaviour> behaviours = LiveBehaviours();
             foreach (MonoBehaviour mb in behaviours) EnsureStarted(mb);
@@ -107,7 +100,6 @@ namespace UnityEngine
                 }
             }
             Input.EndFrame();
-            s_InFrame = false;
             foreach (Object o in s_ToDestroy.ToList())
             {
                 if (o is GameObject go) DestroyNow(go);
@@ -120,6 +112,11 @@ namespace UnityEngine
                 s_PendingScene = null;
                 LoadScene(scene);
             }
+        }
+
+        internal static void RequestScene(string name)
+        {
+            s_PendingScene = name;
         }
 
         internal static IEnumerable<GameObject> SceneObjects()

@@ -213,7 +213,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>At the end of the frame every object not kept by DontDestroyOnLoad goes, then the scene is built.</summary>
         public static void LoadScene(string sceneName)
         {
-            Engine.LoadScene(sceneName);
+            Engine.RequestScene(sceneName);
         }
 
         public static Scene GetActiveScene()
