@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Touch steering: while the finger is down the target is where the ship was when it went down,
-/// moved by the drag since then.
+/// moved by the drag since then; while it is up the target is where the ship is, so it holds there.
 /// </summary>
 public class MobileInput : AbstractInput
 {
@@ -17,7 +17,7 @@ public class MobileInput : AbstractInput
         if (!Input.GetMouseButton(0))
         {
             m_Touching = false;
-            return Vector3.zero;
+            return currentPos;
         }
         if (!enableMove || !m_Touching)
         {
