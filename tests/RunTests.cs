@@ -182,6 +182,18 @@ public class RunTests : PlayTest
         // Out of reach the pull ends and the ship goes back to the finger's target.
         Assert.Equal(Vector2.zero, Ship.GetComponent<Rigidbody2D>().velocity);
         Near(new Vector3(-4.8f, 6, 0), ShipPos, 0.05f);
+        // Lifting the finger mid-pull: the star still pulls, and leaving its reach still ends that.
+        star.transform.position = ShipPos + new Vector3(2.5f, 0, 0);
+        Run("wait 0.3");
+        Run("release");
+        from = ShipPos;
+        Run("wait 0.3");
+        Assert.InRange(ShipPos.x - from.x, 0.4f, 0.7f);
+        star.transform.position = new Vector3(4, -4, 0);
+        Run("wait 0.1");
+        from = ShipPos;
+        Run("wait 0.5");
+        Assert.Equal(from, ShipPos);
 
         StartLevel(12);
         Park(-4.8f, 8.5f);
@@ -221,8 +233,7 @@ public class RunTests : PlayTest
 
         // NormalStar1 and NormalStar2 wait 8 and 10 s, and no star comes within 6 s of the last.
         StartLevel(9);
-        Park(4.8f, 8.5f);
-        Run("release");
+        Park(-4.8f, -8.5f);
         List<float> stars = SpawnTimes(34, "NormalStar");
         Assert.True(stars.Count >= 4);
         Assert.All(stars.Zip(stars.Skip(1), (a, b) => b - a), gap => Assert.True(gap > 6, "gap " + gap));
