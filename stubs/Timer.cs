@@ -37,11 +37,6 @@ public class Timer
         return timer;
     }
 
-    public void Cancel()
-    {
-        isDone = true;
-    }
-
     internal void Tick(float dt)
     {
         if (isDone) return;

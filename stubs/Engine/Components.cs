@@ -99,9 +99,7 @@ namespace UnityEngine
         private readonly Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
         public void SetVector(string name, Vector4 value) { m_Vectors[name] = value; }
-        public Vector4 GetVector(string name) { return m_Vectors.TryGetValue(name, out Vector4 v) ? v : default(Vector4); }
     }
 
     /// <summary>A blank placeholder: only its name.</summary>
@@ -121,11 +119,9 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        /// <summary>The clip last started with PlayOneShot.</summary>
-        public AudioClip lastOneShot { get; private set; }
-
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; }
+        /// <summary>Plays the clip once beside the current one; nothing is heard.</summary>
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 }

@@ -316,11 +316,6 @@ namespace UnityEngine
             if (!s_Coroutines.Contains(co)) s_Coroutines.Add(co);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            s_Coroutines.RemoveAll(c => c.m_Owner == owner);
-        }
-
         private static void PhysicsStep(float dt)
         {
             List<GameObject> active = s_Objects.Where(g => g.activeInHierarchy).ToList();

@@ -61,10 +61,7 @@ namespace UnityEngine
         /// <summary>Instantiates a prefab loaded from Resources: a fresh build of its layout.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject clone = Engine.Clone(source);
-            if (original is GameObject) return clone as T;
-            return clone.GetComponent(original.GetType()) as T;
+            return Engine.Clone(original as GameObject) as T;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -151,16 +148,6 @@ namespace UnityEngine
                 if (c is T t && !c.m_Destroyed) return t;
             }
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return transform.GetComponentsInChildren<T>();
         }
 
         /// <summary>The active object of that name, or null.</summary>
@@ -267,11 +254,6 @@ namespace UnityEngine
             Engine.StepCoroutine(co);
             return co;
         }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
     }
 
     public class Transform : Component, IEnumerable
@@ -289,13 +271,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-
-        public int childCount { get { return m_Children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float fixedDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get { return 1f; } }
@@ -22,7 +21,6 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             deltaTime = dt;
-            fixedDeltaTime = dt;
             time += dt;
             frameCount++;
         }
@@ -85,8 +83,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
@@ -126,13 +122,12 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
-        private static bool s_Button, s_Down, s_Up;
+        private static bool s_Button, s_Down;
 
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetMouseButton(int button) { return button == 0 && s_Button; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Up; }
         public static bool GetKeyDown(KeyCode key) { return false; }
 
         public static float GetAxis(string axisName)
@@ -144,20 +139,18 @@ namespace UnityEngine
         {
             mousePosition = position;
             if (down && !s_Button) s_Down = true;
-            if (!down && s_Button) s_Up = true;
             s_Button = down;
         }
 
         internal static void EndFrame()
         {
             s_Down = false;
-            s_Up = false;
         }
 
         internal static void Reset()
         {
             s_Axes.Clear();
-            s_Button = s_Down = s_Up = false;
+            s_Button = s_Down = false;
             mousePosition = Vector3.zero;
         }
     }
@@ -168,11 +161,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Engine.LoadAsset<T>(path);
-        }
-
-        public static Object Load(string path)
-        {
-            return Engine.LoadAsset<Object>(path);
         }
     }
 
