@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -77,13 +76,7 @@ public class LevelDataCtrl : AbstractBehaviour
     /// </summary>
     public ShipEntity LoadShipWithIDFromOwnShips(int shipId)
     {
-        ShipEntity ship = LoadShipWithID(shipId);
-        Dictionary<int, int> ownShips = UserPeresistData.ParseOwnShips(Singleton<UserPeresistData>.Instance.GetUserResource().OwnShips);
-        int speed;
-        if (ownShips.TryGetValue(shipId, out speed))
-        {
-            ship.ShipSpeed = speed;
-        }
-        return ship;
+        string ownShips = Singleton<UserPeresistData>.Instance.GetUserResource().OwnShips;
+        return UserPeresistData.ApplyOwnShips(ownShips).Find(s => s.Id == shipId);
     }
 }

@@ -29,7 +29,7 @@ public class StartDataCtrl : AbstractBehaviour
     /// </summary>
     public List<ShipEntity> GetShipData(string ownShips)
     {
-        List<ShipEntity> ships = ApplyOwnShips(ownShips);
+        List<ShipEntity> ships = UserPeresistData.ApplyOwnShips(ownShips);
         foreach (ShipEntity ship in ships)
         {
             ship.ShipTempSpeed = ship.ShipSpeed;
@@ -42,7 +42,7 @@ public class StartDataCtrl : AbstractBehaviour
     /// </summary>
     public void ShipJsonDataToList(UserResourceEntity user)
     {
-        ApplyOwnShips(user.OwnShips);
+        UserPeresistData.ApplyOwnShips(user.OwnShips);
     }
 
     /// <summary>
@@ -61,21 +61,5 @@ public class StartDataCtrl : AbstractBehaviour
             }
         }
         userData.SetOwnShips(ownShips);
-    }
-
-    private List<ShipEntity> ApplyOwnShips(string ownShips)
-    {
-        Dictionary<int, int> owned = UserPeresistData.ParseOwnShips(ownShips);
-        List<ShipEntity> ships = Singleton<LocalDataMgr>.Instance.LoadShipData();
-        foreach (ShipEntity ship in ships)
-        {
-            int speed;
-            ship.ShipHaveBuy = owned.TryGetValue(ship.Id, out speed);
-            if (ship.ShipHaveBuy)
-            {
-                ship.ShipSpeed = speed;
-            }
-        }
-        return ships;
     }
 }

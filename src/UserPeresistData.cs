@@ -120,6 +120,25 @@ public class UserPeresistData : Singleton<UserPeresistData>
         return ships.ToDictionary(p => int.Parse(p.Key), p => p.Value);
     }
 
+    /// <summary>
+    /// Every ship of LocalDataMgr, the owned ones of OwnShips JSON text marked bought at their speed.
+    /// </summary>
+    public static List<ShipEntity> ApplyOwnShips(string ownShips)
+    {
+        Dictionary<int, int> owned = ParseOwnShips(ownShips);
+        List<ShipEntity> ships = Singleton<LocalDataMgr>.Instance.LoadShipData();
+        foreach (ShipEntity ship in ships)
+        {
+            int speed;
+            ship.ShipHaveBuy = owned.TryGetValue(ship.Id, out speed);
+            if (ship.ShipHaveBuy)
+            {
+                ship.ShipSpeed = speed;
+            }
+        }
+        return ships;
+    }
+
     public void SetOwnShips(Dictionary<int, int> ownShips)
     {
         GetUserResource().OwnShips = JsonMapper.ToJson(ownShips.ToDictionary(p => p.Key.ToString(), p => p.Value));
