@@ -98,6 +98,8 @@ public class UIMineralExchange : UIWindowBase {
 
         m_MineralCount = 0;
         m_GemStoneCount = 0;
+        m_MineralCountText.text = m_MineralCount.ToString();
+        m_GemCountText.text = m_GemStoneCount.ToString();
 
         // 获取钻石数量
         UserResourceEntity userResourceData = Singleton<UserPeresistData>.Instance.GetUserResource();

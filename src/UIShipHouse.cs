@@ -238,6 +238,8 @@ public class UIShipHouse : UIWindowBase {
     /// </summary>
     public void SelectShipRefrence(ShipEntity shipData) {
         m_SelectedShipID = shipData.Id;
+        // The arrows step from the page shown, which a swipe or a reopening may have changed.
+        m_PageIndex = m_ShipScroll.CurrentPage;
         // Kept for UpShipSpeed, which scales the slider against this maximum.
         m_SelectedShipMaxSpeed = shipData.ShipMaxSpeed;
         //刷新描述

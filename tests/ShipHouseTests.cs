@@ -43,6 +43,19 @@ public class ShipHouseTests : GameTest
     }
 
     [Fact]
+    public void ArrowsStepFromTheShipShown()
+    {
+        OpenShipHouse();
+        Run("swipe ShipTypeScroll -200");
+        Run("click NextShipBut");
+        Assert.Contains("Depict: A heavy hunter built for speed.", Host.Show());
+        Run("click CloseBut");
+        Run("click ShipHouseBut");
+        Run("click NextShipBut");
+        Assert.Contains("Depict: A swift ship with a narrow body.", Host.Show());
+    }
+
+    [Fact]
     public void BuyMakesTheShipOwnedAndSaves()
     {
         OpenShipHouse();

@@ -68,6 +68,20 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void MineralExchangeReopensAtNothing()
+    {
+        Restart(true);
+        Run("click Mineral");
+        Run("click AddBut");
+        Run("click AddBut");
+        Run("click ExchangeBut");
+        Run("click Mineral");
+        string show = Host.Show();
+        Assert.Contains("GemValueText: 0", show);
+        Assert.Contains("MineralValueText: 0", show);
+    }
+
+    [Fact]
     public void MineralExchangeRefusesPastTheGemsOwned()
     {
         User.StoneCount = 1;
