@@ -82,7 +82,7 @@ public static class Host
         return "";
     }
 
-    /// <summary>The scene, the active texts and sprites, the pages shown, the ship, the enemies and the music.</summary>
+    /// <summary>The scene, the active texts, sprites and buttons, the pages shown, the ship, the enemies and the music.</summary>
     public static string Show()
     {
         StringBuilder s = new StringBuilder();
@@ -99,6 +99,7 @@ public static class Host
         {
             s.AppendLine("Slider " + PathOf(slider.transform) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
         }
+        s.AppendLine("Buttons: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.interactable).Select(b => b.name)));
         foreach (PagedRect paged in UnityEngine.Object.FindObjectsOfType<PagedRect>())
         {
             Page page = paged.GetCurrentPage();

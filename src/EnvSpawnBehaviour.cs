@@ -106,12 +106,13 @@ public class EnvSpawnBehaviour : AbstractBehaviour
     }
 
     /// <summary>
-    /// Only the total timer is reset. Each enemy's LastSpawnTime and m_LastSpawnStar keep their
-    /// values.
+    /// The total timer and the star clock on it are reset. Each enemy's LastSpawnTime keeps its
+    /// value.
     /// </summary>
     public void ResetSpawn()
     {
         this.m_SpawnTimer = 0;
+        this.m_LastSpawnStar = 0;
     }
 
     /// <summary>
@@ -270,11 +271,11 @@ public class EnvSpawnBehaviour : AbstractBehaviour
     /// <returns></returns>
     private StarSpawnDir RangeValueCheck(int percent, StarSpawnDir dir)
     {
-        // The roll is 0 to 9, and the side is kept only for rolls 1 to percent - 1. So percent 3
-        // keeps Down 2 times in 10 and percent 6 keeps Left or Right 5 times in 10. Any other roll
+        // The roll is 0 to 9, and the side is kept only for rolls below percent. So percent 3
+        // keeps Down 3 times in 10 and percent 6 keeps Left or Right 6 times in 10. Any other roll
         // falls back to Up.
         int rangeVal = UnityEngine.Random.Range(0, 10);
-        if (rangeVal > 0 && rangeVal < percent)
+        if (rangeVal < percent)
         {
             switch (dir)
             {

@@ -105,7 +105,7 @@ public class GameRunMgr : AbstractMgrBase
 
     /// <summary>
     /// Order matters here. The level is set up first, play is then paused, and then
-    /// LaunchGameMethod(true) resumes it, which leaves the launch window closed.
+    /// LaunchGameMethod(false) shows the launch window, whose button resumes play.
     /// </summary>
     protected override void OnInit()
     {
@@ -114,7 +114,7 @@ public class GameRunMgr : AbstractMgrBase
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UILaunch, true);
         SetSuspendGame(true);
 
-        LaunchGameMethod(true);
+        LaunchGameMethod(false);
     }
 
     public void InitPlayer()

@@ -1,3 +1,4 @@
+using System.Linq;
 using Together;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,6 +13,7 @@ public class GameOverTests : PlayTest
         Restart(true);
         User.PowerCount = power;
         Run("click StartBut");
+        Run("click SuspendGameBut");
         Run("wait 2.2");
         Hit();
         Run("wait 1.1");
@@ -125,6 +127,20 @@ public class GameOverTests : PlayTest
         Assert.Empty(Enemies);
         Assert.InRange(GameObject.Find("Background").transform.position.y, -0.55f * 2, -0.55f * 1.5f);
         Assert.Equal(15, User.PowerCount);
+    }
+
+    [Fact]
+    public void RetryStartsTheStarClockOver()
+    {
+        StartLevel(4);
+        Spawned("NormalStar1");
+        Hit();
+        Run("wait 1.1");
+        Run("click CloseBut");
+        Run("click RestartBut");
+        Run("click SuspendGameBut");
+        // As on a first run, NormalStar1 comes after its 8 s, not 6 s past the last run's star.
+        Assert.True(Until(() => Enemies.Any(e => e.name.StartsWith("NormalStar1")), 8.5f));
     }
 
     [Fact]

@@ -30,6 +30,7 @@ public abstract class PlayTest : GameTest
         User.CurrentLevel = level;
         User.MaxLevel = level;
         Run("click StartBut");
+        Run("click SuspendGameBut");
     }
 
     protected static void Drag(string command, float x, float y)
@@ -104,6 +105,7 @@ public class RunTests : PlayTest
         // The Rocket owned at speed 10 closes 10 / 50 of the gap to its target each frame.
         User.OwnShips = "{\"1\":10}";
         Run("click StartBut");
+        Run("click SuspendGameBut");
         Run("touch 0 -5");
         Run("drag 2 -3");
         Near(new Vector3(0.4f, -4.6f, 0), ShipPos);
