@@ -66,6 +66,7 @@ public static class GameStartScene
         Btn("Setting", headBar);
 
         GameObject levelBar = LevelBar("LevelBar", canvas, LevelBarItemType.GameStartItem);
+        levelBar.GetComponent<PagedRect>().LoopSeamlessly = true;
         Btn("NextLevelIcon", levelBar);
         Btn("PreviousLevelIcon", levelBar);
 

@@ -137,6 +137,13 @@ public class UILevelBar : UIBase {
         // The previous level is taken as one below the given level; for level 1 this gives 0.
         m_LastLevel = currentLevel - 1;
         m_CurCheckLevel = currentLevel;
+        // The bar is built again on the chosen level, both arrows back, as when it opens there.
+        m_NextLevelIcon.gameObject.SetActive(true);
+        m_PreviousLevelIcon.gameObject.SetActive(true);
+        m_ScrollPage.RemoveAllPages(true);
+        SetCurrentLevel(currentLevel, m_MaxLevel);
+        // Four relabelled pages take their numbers from OnUpdate.
+        m_AdjustText = m_MaxLevel > 4;
     }
 
 
@@ -168,8 +175,8 @@ public class UILevelBar : UIBase {
                 // Page text must be a whole number, or int.Parse throws.
                 curPageVal = int.Parse(levelVal);
 
-                // Left stops once level 2 is reached.
-                if(curPageVal >= 2) {
+                // Left stops at the last level.
+                if(curPageVal >= m_MaxLevel) {
                     return;
                 }
 
@@ -193,13 +200,13 @@ public class UILevelBar : UIBase {
 
                 int nextLevel = curPageVal + 1;
 
-                // Stops one short of m_MaxLevel. For example, with 6 levels and level 5 showing,
-                // nextLevel is 6 and nothing moves.
-                if(nextLevel == m_MaxLevel) {
+                // A step past the last level is refused.
+                if(nextLevel > m_MaxLevel) {
                     return;
                 }
 
-                allPages[3].GetComponent<UIPageItem>().SetCurrentLevel(curPageVal + 2); // 三号页总是处于当前更后一位
+                // The last level's right neighbour wraps to 1.
+                allPages[3].GetComponent<UIPageItem>().SetCurrentLevel(nextLevel == m_MaxLevel ? 1 : curPageVal + 2); // 三号页总是处于当前更后一位
                 allPages[3].GetComponent<UIPageItem>().SetHidden(true);
 
 
@@ -271,6 +278,10 @@ public class UILevelBar : UIBase {
             default:
                 break;
         }
+
+        // OnUpdate's relabelling follows the level now shown.
+        m_CurCheckLevel = GetCurLevel();
+        m_LastLevel = m_CurCheckLevel - 1;
 
         // Gets the level shown before the move, or 0 when no branch ran.
         AdjustPageIcon(curPageVal, dir);
@@ -450,6 +461,11 @@ public class UILevelBar : UIBase {
 
     public void SetLeftItemHidden() {
         Page[] pages = transform.GetComponentsInChildren<Page>();
+        // Only a bar of four relabelled pages holds level 1's wrapped left neighbour; on a smaller
+        // bar each page is a level's own.
+        if (pages.Length < 4) {
+            return;
+        }
         pages[0].GetComponent<UIPageItem>().SetHidden(false);
     }
 
@@ -645,8 +661,8 @@ public class UILevelBar : UIBase {
 
         if (m_MaxLevel == 2) {
 
-            m_NextLevelIcon.gameObject.SetActive(true);
-            m_PreviousLevelIcon.gameObject.SetActive(false);
+            m_NextLevelIcon.gameObject.SetActive(m_CurCheckLevel == 1);
+            m_PreviousLevelIcon.gameObject.SetActive(m_CurCheckLevel != 1);
 
         }
     }

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -126,33 +127,53 @@ public class StartTests : GameTest
         Assert.False(IsOpen(WindowUIType.UISign));
     }
 
-    [Fact]
-    public void LevelArrowsPageAmongTheLevelsReached()
+    /// <summary>The bar's current page and the title name the level, which is the one chosen, and no page shows one past the last.</summary>
+    private static void AssertBarOn(int level)
     {
-        StartWith(2);
-        Assert.Contains("No active button PreviousLevelIcon", Host.Execute("click PreviousLevelIcon"));
-        Run("click NextLevelIcon");
         string show = Host.Show();
-        Assert.Contains("Page LevelBar: 2 (2)", show);
-        Assert.Contains("Text LevelBar/LevelTitle: Debris Field", show);
-        Assert.Equal(2, User.CurrentLevel);
-        Run("wait 0.5");
-        Run("click PreviousLevelIcon");
-        show = Host.Show();
-        Assert.Contains("Page LevelBar: 1", show);
-        Assert.Contains("Text LevelBar/LevelTitle: First Flight", show);
-        Assert.Equal(1, User.CurrentLevel);
+        Assert.Matches(@"Page LevelBar: \d+ \(" + level + @"\)", show);
+        Assert.Contains("Text LevelBar/LevelTitle: " + Singleton<LocalDataMgr>.Instance.LoadGameLevelData().Find(l => l.Id == level).LevelTitle, show);
+        Assert.All(Regex.Matches(show, @"Text PageItem\(Clone\)/Text: (\d+)"), m => Assert.InRange(int.Parse(m.Groups[1].Value), 1, User.MaxLevel));
+        Assert.Equal(level, User.CurrentLevel);
     }
 
     [Fact]
-    public void LevelSelectOffersTheLevelsReached()
+    public void LevelArrowsStepThroughEveryLevelReached()
     {
-        StartWith(3);
+        // Two and three levels page by label; four and more relabel four looping pages.
+        foreach ((int current, int max) in new[] { (2, 2), (1, 3), (4, 4), (6, 6) })
+        {
+            Restart();
+            User.CurrentLevel = current;
+            StartWith(max);
+            AssertBarOn(current);
+            for (int level = current - 1; level >= 1; level--)
+            {
+                Run("click PreviousLevelIcon");
+                AssertBarOn(level);
+                Run("wait 0.5");
+            }
+            Assert.Contains("No active button PreviousLevelIcon", Host.Execute("click PreviousLevelIcon"));
+            for (int level = 2; level <= max; level++)
+            {
+                Run("click NextLevelIcon");
+                AssertBarOn(level);
+                Run("wait 0.5");
+            }
+        }
+    }
+
+    [Fact]
+    public void LevelSelectOffersTheLevelsReachedAndShowsTheChoice()
+    {
+        StartWith(6);
         Run("click LevelSelectBut");
-        Assert.Contains("No active button Level4", Host.Execute("click Level4"));
-        Run("click Level3");
-        Assert.Equal(3, User.CurrentLevel);
+        Assert.Contains("No active button Level7", Host.Execute("click Level7"));
+        Run("click Level5");
         Assert.False(IsOpen(WindowUIType.UILevelSelect));
-        Assert.Contains("Text LevelBar/LevelTitle: Falling Rocks", Host.Show());
+        AssertBarOn(5);
+        Run("wait 0.5");
+        Run("click PreviousLevelIcon");
+        AssertBarOn(4);
     }
 }

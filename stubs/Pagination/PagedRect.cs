@@ -74,9 +74,12 @@ namespace UI.Pagination
             if (page != null) SetCurrentPage(page);
         }
 
+        /// <summary>A looping control keeps the current page second: after a step forward its first page moves to the end, after a step back its last page to the start.</summary>
         public virtual void SetCurrentPage(Page newPage, bool initial = false)
         {
             CurrentPage = newPage.PageNumber;
+            for (int i = 0; LoopSeamlessly && i < NumberOfPages && GetPagePosition(CurrentPage) > 2; i++) MoveFirstPageToEnd();
+            if (LoopSeamlessly && GetPagePosition(CurrentPage) == 1) MoveLastPageToStart();
             UpdateDisplay();
         }
 
