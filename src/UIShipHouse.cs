@@ -228,9 +228,6 @@ public class UIShipHouse : UIWindowBase {
         //选中船初始为1并水平滚动到ID为1的船上
         m_ShipScroll.SetCurrentPage(1);
         SelectShipRefrence(ship);
-        // This overrides the ID just set from ship.Id, so the selection is 1 whatever ship is
-        // passed.
-        m_SelectedShipID = 1;
     }
 
     /// <summary>
