@@ -158,7 +158,7 @@ public class UIGameRunCtrl : UIBase
         m_Success.SetGetInfoValue(m_SuccessLevel.GetValue);
         m_Success.SetBounceValue(m_SuccessLevel.GetBounce);
         m_Success.SetBounceType((LevelBounceType)m_SuccessLevel.BounceType);
-        m_Success.SetCurrentLevel(m_SuccessLevel.Id, Singleton<UserPeresistData>.Instance.GetUserResource().MaxLevel);
+        m_Success.SetCurrentLevel(m_SuccessLevel.Id, Singleton<UserPeresistData>.Instance.GetUserResource().MaxLevel, true);
     }
 
     public void UpSpeedCoolDown(float progress)
