@@ -387,9 +387,9 @@ public class UILevelBar : UIBase {
                 return;
             }
 
-            // Reached the last level: moving right shows both arrows; otherwise only the previous
-            // arrow is shown.
-            if (curPageVal == m_MaxLevel) {
+            // Next to the last level: moving right shows both arrows; moving left reaches the last
+            // level and shows only the previous arrow.
+            if (curPageVal + 1 == m_MaxLevel) {
 
                 if (dir == ScrollLevelDir.Right) {
                     m_NextLevelIcon.gameObject.SetActive(true);

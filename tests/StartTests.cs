@@ -160,6 +160,11 @@ public class StartTests : GameTest
                 AssertBarOn(level);
                 Run("wait 0.5");
             }
+            Assert.Contains("No active button NextLevelIcon", Host.Execute("click NextLevelIcon"));
+            Run("click PreviousLevelIcon");
+            Run("wait 0.5");
+            Run("click NextLevelIcon");
+            AssertBarOn(max);
         }
     }
 
