@@ -1,5 +1,5 @@
-// Stand-in for the Timer library: timers tick in the frame loop, driven by a hidden scene object
-// kept across scene loads, and run onComplete once their duration has passed.
+// Stand-in for the Timer library: timers tick in the frame loop, driven by a hidden object of the
+// current scene (a scene load ends its timers), and run onComplete once their duration has passed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,7 +29,6 @@ public class Timer
         if (!s_Driver)
         {
             GameObject go = new GameObject("TimerDriver");
-            UnityEngine.Object.DontDestroyOnLoad(go);
             s_Driver = go.AddComponent<TimerDriver>();
         }
         Timer timer = new Timer(duration, onComplete, onUpdate, isLooped);
