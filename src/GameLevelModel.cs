@@ -1,3 +1,5 @@
+using System.Globalization;
+
 /// <summary>
 /// 游戏关卡实体初始化
 /// </summary>
@@ -17,12 +19,12 @@ public class GameLevelModel : AbstractModel<GameLevelModel, GameLevel>
         return new GameLevel()
         {
             Id = int.Parse(parse.GetFieldValue("Id").ToString()),
-            LevelDuration = float.Parse(parse.GetFieldValue("LevelDuration")),
+            LevelDuration = float.Parse(parse.GetFieldValue("LevelDuration"), CultureInfo.InvariantCulture),
             GetValue = int.Parse(parse.GetFieldValue("GetValue")),
             GetBounce = int.Parse(parse.GetFieldValue("GetBounce")),
             EnemyType = parse.GetFieldValue("EnemyType"),
             Background = parse.GetFieldValue("Background"),
-            ScrollSpeed = float.Parse(parse.GetFieldValue("ScrollSpeed")),
+            ScrollSpeed = float.Parse(parse.GetFieldValue("ScrollSpeed"), CultureInfo.InvariantCulture),
             BounceType = int.Parse(parse.GetFieldValue("BounceType")),
             LevelTitle = parse.GetFieldValue("LevelTitle"),
         };

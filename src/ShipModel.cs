@@ -1,3 +1,5 @@
+using System.Globalization;
+
 /// <summary>
 /// 飞船实体初始化
 /// </summary>
@@ -18,11 +20,11 @@ public class ShipModel : AbstractModel<ShipModel, ShipEntity>
         {
             Id = int.Parse(parse.GetFieldValue("Id").ToString()),
             ShipName = parse.GetFieldValue("ShipName"),
-            ShipSpeed = float.Parse(parse.GetFieldValue("ShipSpeed")),
+            ShipSpeed = float.Parse(parse.GetFieldValue("ShipSpeed"), CultureInfo.InvariantCulture),
             ShipSprite = parse.GetFieldValue("ShipSprite"),
             ShipDepict = parse.GetFieldValue("ShipDepict"),
-            ShipMaxSpeed = float.Parse(parse.GetFieldValue("ShipMaxSpeed")),
-            ShipTempSpeed = float.Parse(parse.GetFieldValue("ShipTempSpeed")),
+            ShipMaxSpeed = float.Parse(parse.GetFieldValue("ShipMaxSpeed"), CultureInfo.InvariantCulture),
+            ShipTempSpeed = float.Parse(parse.GetFieldValue("ShipTempSpeed"), CultureInfo.InvariantCulture),
         };
     }
 }
