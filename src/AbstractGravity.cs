@@ -76,9 +76,9 @@ public abstract class AbstractGravity : AbstractRoleAction
         m_GravityValue = enemy.GravityValue;
         m_GravityRadius = enemy.GravityRadius;
         m_StarCollider.radius = m_GravityRadius;
-        // A zero radius turns the trigger off, so no enter or exit events reach this object.
-        if (m_GravityRadius == 0)
-            m_StarCollider.enabled = false;
+        // A zero radius turns the trigger off, so no enter or exit events reach this object; a
+        // positive one turns it on again for a pooled body reused with other data.
+        m_StarCollider.enabled = m_GravityRadius != 0;
     }
     private void EnableGravity(bool enable)
     {
