@@ -41,8 +41,8 @@ public class RoleAttackAction : AbstractRoleAction
     }
 
     /// <summary>
-    /// While m_Attack is set, Attack runs every frame and reads the locked object's transform. Lock
-    /// a target with LockEnemy or CheckIfLockEnemy before StartAttack.
+    /// While m_Attack is set, Attack runs every frame and turns toward the locked object, if any.
+    /// Lock a target with LockEnemy or CheckIfLockEnemy before StartAttack.
     /// </summary>
     protected override void OnUpdate()
     {
@@ -104,7 +104,8 @@ public class RoleAttackAction : AbstractRoleAction
     /// <param name="obj"></param>
     private void Attack(GameObject obj)
     {
-        if (this.RotateToAttackDelegate != null)
+        // A cancelled lock or a destroyed target leaves nothing to turn toward.
+        if (this.RotateToAttackDelegate != null && obj != null)
         {
             Vector3 tDir = obj.transform.position - this.transform.position;
             tDir.Normalize();

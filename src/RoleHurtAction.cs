@@ -48,7 +48,8 @@ public class RoleHurtAction : AbstractRoleAction
     /// </summary>
     public void Hurt(float attack)
     {
-        float resultAttactVal = attack;
+        // Defence takes off part of the hit, never more than all of it.
+        float resultAttactVal = Mathf.Max(attack - this.m_Defend, 0);
         this.m_CurrentHP -= resultAttactVal;
         if (this.m_CurrentHP > 0)
         {

@@ -54,9 +54,13 @@ public class RoleSearchAction : AbstractRoleAction
         // SetMemberSearchInfo to have been called first.
         Vector3 testPos = BaseOption.CircleRandomPos(m_SearchedEnemy.gameObject.transform.position, m_AttackDistance);
 
+        // The TestPos marker, where a scene has one, is moved over the point.
         GameObject test = GameObject.Find("TestPos");
-        Vector3 pos = new Vector3(testPos.x, test.transform.position.y, testPos.z);
-        test.transform.position = pos;
+        if (test != null)
+        {
+            Vector3 pos = new Vector3(testPos.x, test.transform.position.y, testPos.z);
+            test.transform.position = pos;
+        }
         return testPos;
     }
 
