@@ -256,8 +256,8 @@ public class UILevelBar : UIBase {
                         return;
                     }
 
-                    // Moving back to level 1 shows page 3 again, since it now holds the wrapped
-                    // neighbour.
+                    // Moving back to level 1 hides page 3, since it now holds level 1's wrapped
+                    // left neighbour.
                     if(nextLevel == 1) {
                         UIPageItem uIPageItem = allPages1[3].GetComponent<UIPageItem>();
                         uIPageItem.SetHidden(false);
@@ -478,9 +478,9 @@ public class UILevelBar : UIBase {
 
         m_Fix = fix;
 
-        // If the page count already equals maxLevel, no rebuild is done and level state is left
-        // unchanged.
-        if (m_ScrollPage.Pages.Count == maxLevel) {
+        // If the page count already equals maxLevel and the level is the one shown, no rebuild is
+        // done and level state is left unchanged.
+        if (m_ScrollPage.Pages.Count == maxLevel && level == m_CurCheckLevel) {
             return;
         }
 
