@@ -24,8 +24,8 @@ public class StaticObjBehaviour : AbstractStarActBehaviour
 
         if (m_RotateVal > 5)
         {
-            // It turns a fixed 3 degrees per frame, so the spin rate depends on the frame rate.
-            transform.Rotate(new Vector3(0, 0, -3));
+            // It turns m_RotateSpeed degrees per frame, so the spin rate depends on the frame rate.
+            transform.Rotate(new Vector3(0, 0, -m_RotateSpeed));
         }
     }
 
