@@ -52,6 +52,12 @@ public class RoleActionTests : GameTest
         attack.StopAttack();
         Frames(60);
         Assert.Equal((2, gap - 1, gap + 1), (starts, coolDowns, dirs.Count));
+
+        // With the lock cancelled there is nothing to turn toward, and no error.
+        attack.StartAttack();
+        attack.CancelLockEnemy();
+        Frames(2);
+        Assert.Equal(gap + 1, dirs.Count);
     }
 
     [Fact]
@@ -84,6 +90,12 @@ public class RoleActionTests : GameTest
         Assert.Equal((1, 0), (hurts, deaths));
         hurt.Hurt(6f);
         Assert.Equal((1, 1), (hurts, deaths));
+
+        // A defence of 2 takes 2 off each hit: 4 and 8 leave 2 of 10.
+        hurt.SetMemberRoleInfo(10f, 2f);
+        hurt.Hurt(4f);
+        hurt.Hurt(8f);
+        Assert.Equal((3, 1), (hurts, deaths));
     }
 
     [Fact]
@@ -112,6 +124,11 @@ public class RoleActionTests : GameTest
         Assert.Equal(1f, point.y, 4);
         Assert.Equal(1.5f, (float)Math.Sqrt((point.x - 2) * (point.x - 2) + (point.z - 1) * (point.z - 1)), 4);
         Assert.Equal(new Vector3(point.x, 4, point.z), testPos.transform.position);
+
+        // A scene without the marker still gets its point.
+        UnityEngine.Object.Destroy(testPos);
+        Frames(1);
+        Assert.Equal(1f, search.GetToEnemyPoint().y, 4);
     }
 
     [Fact]

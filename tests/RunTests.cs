@@ -174,6 +174,10 @@ public class RunTests : PlayTest
         Park(-4.8f, 6);
         // NormalStar1 pulls at 2 units a second within 3 units (3.4 with the ship's collider).
         AbstractStarActBehaviour star = Spawned("NormalStar1");
+        // As when the pool hands it on from a body without gravity: its own data turns the pull on again.
+        AbstractGravity gravity = star.GetComponent<AbstractGravity>();
+        gravity.SetGravity(new EnemyEntity());
+        gravity.SetGravity(Singleton<LocalDataMgr>.Instance.LoadEnemyData().Find(e => e.Id == 44));
         star.transform.position = ShipPos + new Vector3(2.5f, 0, 0);
         Vector3 from = ShipPos;
         Run("wait 0.5");
@@ -206,6 +210,31 @@ public class RunTests : PlayTest
         Run("wait 0.5");
         Vector3 moved = ShipPos - from, toHole = hole - from;
         Assert.InRange((moved.x * toHole.x + moved.y * toHole.y) / toHole.magnitude, 0.6f, 0.8f);
+    }
+
+    [Fact]
+    public void LevelDataReadsTheSameOnACommaDecimalDevice()
+    {
+        CultureInfo old = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            // Level 2 scrolls at the Rocket's 5 times 0.12 a second, and SpaceTrash2 drifts 2.5 a second.
+            StartLevel(2);
+            Park(-4.8f, 8.5f);
+            float bg = GameObject.Find("Background").transform.position.y, start = Time.time;
+            AbstractStarActBehaviour trash = Spawned("SpaceTrash2");
+            Assert.Equal(0.6f * (Time.time - start), bg - GameObject.Find("Background").transform.position.y, 1);
+            float y = trash.transform.position.y;
+            Host.Step(30);
+            Assert.Equal(1.25f, Mathf.Abs(y - trash.transform.position.y), 2);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = old;
+        }
     }
 
     [Fact]
