@@ -56,7 +56,7 @@ public static class GameStartScene
     private static void Build()
     {
         Camera();
-        GameObject canvas = Canvas("GameStartCanvas");
+        GameObject canvas = Canvas(UIWindowName.GameStartCanvas);
 
         GameObject headBar = Obj("HeadBar", canvas);
         Add<UIHeadBar>(headBar);

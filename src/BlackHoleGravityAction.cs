@@ -12,7 +12,7 @@ public class BlackHoleGravityAction : AbstractGravity
     protected override void GetMemberReference()
     {
         base.GetMemberReference();
-        var playerTag = GameObject.FindWithTag("Player");
+        var playerTag = GameObject.FindWithTag(GameTags.Player);
         m_Player = playerTag.GetComponent<Rigidbody2D>();
     }
 
@@ -52,7 +52,7 @@ public class BlackHoleGravityAction : AbstractGravity
         // A zero gravity value ignores both enter and exit.
         if (m_GravityValue == 0)
             return;
-        if (collision.tag.Equals("Player"))
+        if (collision.tag.Equals(GameTags.Player))
         {
             m_DragObj = collision;
             EnableGravity(true);
@@ -63,7 +63,7 @@ public class BlackHoleGravityAction : AbstractGravity
     {
         if (m_GravityValue == 0)
             return;
-        if (collision.tag.Equals("Player"))
+        if (collision.tag.Equals(GameTags.Player))
         {
             EnableGravity(false);
         }

@@ -110,7 +110,7 @@ public class GameRunMgr : AbstractMgrBase
     protected override void OnInit()
     {
         GameStartLogic();
-        SingletonMono<AudioBackgroundMgr>.Instance.Play("GameBgSound");
+        SingletonMono<AudioBackgroundMgr>.Instance.Play(GameTags.GameBgSound);
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UILaunch, true);
         SetSuspendGame(true);
 
@@ -410,7 +410,7 @@ public class GameRunMgr : AbstractMgrBase
         UserPeresistData.Instance.GetUserResource();
         // A restart costs 5 HP, and the cost is saved before the restart screen opens, so leaving
         // at this point still keeps the charge.
-        UserPeresistData.Instance.ConsumeHP(5);
+        UserPeresistData.Instance.ConsumeHP(GameTags.ShipRilefeHP);
         UserPeresistData.Instance.SaveToJson();
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UIGameOver, false);
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UIReStart, true);

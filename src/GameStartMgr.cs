@@ -80,7 +80,7 @@ public class GameStartMgr : AbstractMgrBase
     protected override void OnInit()
     {
         this.SetUserResource();
-        SingletonMono<AudioBackgroundMgr>.Instance.Play("LoginBgSound");
+        SingletonMono<AudioBackgroundMgr>.Instance.Play(GameTags.LoginBgSound);
     }
 
     private void SelectShipMethod(object parameter)
@@ -263,7 +263,7 @@ public class GameStartMgr : AbstractMgrBase
     private void OpenWindowMethod(object parameter)
     {
         WindowUIType uiType = (WindowUIType)parameter;
-        m_GameStartUI.OpenUIWindow("GameStartCanvas", uiType, true);
+        m_GameStartUI.OpenUIWindow(UIWindowName.GameStartCanvas, uiType, true);
         switch (uiType)
         {
             case WindowUIType.None:
@@ -291,7 +291,7 @@ public class GameStartMgr : AbstractMgrBase
     private void CloseWindowMethod(object parameter)
     {
         WindowUIType uiType = (WindowUIType)parameter;
-        m_GameStartUI.OpenUIWindow("GameStartCanvas", uiType, false);
+        m_GameStartUI.OpenUIWindow(UIWindowName.GameStartCanvas, uiType, false);
     }
 
     #endregion

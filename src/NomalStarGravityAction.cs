@@ -12,7 +12,7 @@ public class NomalStarGravityAction : AbstractGravity
         // set here.
         if (m_GravityValue == 0)
             return;
-        if (collision.tag.Equals("Player"))
+        if (collision.tag.Equals(GameTags.Player))
         {
             m_DragObj = collision;
             EnableGravity(true);
@@ -23,7 +23,7 @@ public class NomalStarGravityAction : AbstractGravity
     {
         if (m_GravityValue == 0)
             return;
-        if (collision.tag.Equals("Player"))
+        if (collision.tag.Equals(GameTags.Player))
         {
             EnableGravity(false);
         }

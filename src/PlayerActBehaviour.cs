@@ -133,7 +133,7 @@ public class PlayerActBehaviour : AbstractRoleBehaviour
     {
         m_PlayerMoveAction.PlayerUpSpeed();
         // This check relies on the exact clone name that Unity gives an instantiated prefab.
-        if (gameObject.name.Equals("Eagle(Clone)"))
+        if (gameObject.name.Equals(GameTags.Eagle))
         {
             m_FireAnim.gameObject.transform.localPosition = new Vector3(m_FirePos.x, m_FirePos.y - 0.1f, m_FirePos.z);
         }
@@ -202,7 +202,7 @@ public class PlayerActBehaviour : AbstractRoleBehaviour
         {
             m_WindowSprite.enabled = !gameOver;
         }
-        m_Animator.SetBool("GameOver", gameOver);
+        m_Animator.SetBool(GameTags.AnimGameOver, gameOver);
         m_FireAnim.SetActive(!gameOver);
     }
 

@@ -33,7 +33,7 @@ public class PlayerCollideAction : RoleCollideAction
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.tag.Equals("Enemy"))
+        if (collision.tag.Equals(GameTags.Enemy))
         {
             Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.GameOver, null);
             // Turning the collider off stops further contacts from sending GameOver again.

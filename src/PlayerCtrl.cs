@@ -74,7 +74,7 @@ public class PlayerCtrl : RoleCtrl
     public void ReLifePlayer()
     {
         // Only the position is reset; velocity, gravity and the trigger are set by separate calls.
-        m_PlayerAct.transform.position = new Vector3(0, 0, 0);
+        m_PlayerAct.transform.position = Vector3.zero;
     }
     public void EnterGravity(bool enter)
     {

@@ -8,8 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public class UIGameStartCtrl : UIBase
 {
-    private const string CanvasName = "GameStartCanvas";
-
     private UIHeadBar m_HeadBar;
 
     private UILevelBar m_LevelBar;
@@ -29,7 +27,7 @@ public class UIGameStartCtrl : UIBase
 
     protected override void GetMemberReference()
     {
-        GameObject canvas = BaseOption.GetCanvas(CanvasName);
+        GameObject canvas = BaseOption.GetCanvas(UIWindowName.GameStartCanvas);
         m_HeadBar = BaseOption.FindChild<UIHeadBar>(canvas, "HeadBar");
         m_LevelBar = BaseOption.FindChild<UILevelBar>(canvas, "LevelBar");
         m_ShipImage = BaseOption.FindChild<Image>(canvas, "ShipImage");

@@ -118,7 +118,7 @@ public class UILaunch : UIWindowBase
     /// </summary>
     public void LaunchInit()
     {
-        Canvas canvas = BaseOption.GetCanvas("GameRunCanvas").GetComponent<Canvas>();
+        Canvas canvas = BaseOption.GetCanvas(UIWindowName.GameRunCanvas).GetComponent<Canvas>();
         this.Target.rectTransform.GetWorldCorners(m_Corners);
         // Corners 0 and 2 are bottom-left and top-right, so this is half the diagonal in canvas
         // space; for a 200x200 target it is about 141.

@@ -69,7 +69,7 @@ public class UIRestart : UIWindowBase
 
     void RestartButClickMethod()
     {
-        SingletonMono<AudioEffectMgr>.Instance.Play("ButEffect1");
+        SingletonMono<AudioEffectMgr>.Instance.Play(GameTags.ButEffect1);
         // Only the reinit request is sent from here; the stamina deduction is not made in this
         // class.
         Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.ReInit);
@@ -77,7 +77,7 @@ public class UIRestart : UIWindowBase
 
     void RetGameStartClickMethod()
     {
-        SingletonMono<AudioEffectMgr>.Instance.Play("ButEffect1");
+        SingletonMono<AudioEffectMgr>.Instance.Play(GameTags.ButEffect1);
         Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.EnterNewScene, SceneType.GameStart);
     }
 

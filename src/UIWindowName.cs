@@ -3,5 +3,6 @@
 /// </summary>
 public static class UIWindowName
 {
+    public const string GameStartCanvas = "GameStartCanvas";
     public const string GameRunCanvas = "GameRunCanvas";
 }
