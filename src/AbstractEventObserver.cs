@@ -59,8 +59,7 @@ public abstract class AbstractEventObserver
 	/// </summary>
 	public void RemoveAllEventListener()
 	{
-        Dictionary<ObserverEventContent, List<OnActionHandler>>.KeyCollection keys = dic.Keys;
-        foreach (ObserverEventContent key in keys)
+        foreach (ObserverEventContent key in dic.Keys)
         {
 			List<OnActionHandler> lst = dic[key];
             lst.Clear();

@@ -53,8 +53,7 @@ public abstract class AbstractGravity : AbstractRoleAction
                 // keeps the first one.
                 if (m_DragRigiBody == null)
                 {
-                    Rigidbody2D rigiBody = m_DragObj.GetComponent<Rigidbody2D>();
-                    m_DragRigiBody = rigiBody;
+                    m_DragRigiBody = m_DragObj.GetComponent<Rigidbody2D>();
                 }
                 GrivityDrag(m_DragRigiBody);
             }
@@ -103,7 +102,7 @@ public abstract class AbstractGravity : AbstractRoleAction
             }
             if (m_Player.CheckEnableMove())
             {
-                Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, pos * (m_GravityValue));
+                Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, pos * m_GravityValue);
             }
             else
             {

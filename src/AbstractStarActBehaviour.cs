@@ -105,8 +105,8 @@ public abstract class AbstractStarActBehaviour : AbstractRoleBehaviour
             else
             {
                 // The range is 1 to 9, so values 6 to 9 give up (4 of 9) and 1 to 5 give down.
-                int temp = UnityEngine.Random.Range(1, 10);
-                if (temp > 5)
+                int rangeVal = UnityEngine.Random.Range(1, 10);
+                if (rangeVal > 5)
                 {
                     m_MoveDirection = 1;
                 }

@@ -12,8 +12,7 @@ public class BlackHoleGravityAction : AbstractGravity
     protected override void GetMemberReference()
     {
         base.GetMemberReference();
-        var playerTag = GameObject.FindWithTag(GameTags.Player);
-        m_Player = playerTag.GetComponent<Rigidbody2D>();
+        m_Player = GameObject.FindWithTag(GameTags.Player).GetComponent<Rigidbody2D>();
     }
 
     protected override void OnFixedUpdate()
@@ -24,7 +23,7 @@ public class BlackHoleGravityAction : AbstractGravity
         if (!isEnableGravity)
         {
             Debug.Log("AllScene");
-            Vector2 dir = (Vector2)transform.position - (Vector2)m_Player.transform.position;
+            Vector2 dir = transform.position - m_Player.transform.position;
             dir.Normalize();
 
             SafeGravity(dir);
@@ -44,7 +43,7 @@ public class BlackHoleGravityAction : AbstractGravity
 
     public void SafeGravity(Vector2 dir)
     {
-        Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, dir * (m_GravityValue));
+        Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, dir * m_GravityValue);
     }
     protected override void GravityRadiusEnter(Collider2D collision)
     {
@@ -86,7 +85,7 @@ public class BlackHoleGravityAction : AbstractGravity
             {
                 // Inside the radius the strength is fixed at 4 and does not depend on
                 // m_GravityValue.
-                Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, pos * (4));
+                Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, pos * 4);
             }
             else
             {

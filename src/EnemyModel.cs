@@ -19,7 +19,7 @@ public class EnemyModel : AbstractModel<EnemyModel, EnemyEntity>
     {
         return new EnemyEntity()
         {
-            Id = int.Parse(parse.GetFieldValue("Id").ToString()),
+            Id = int.Parse(parse.GetFieldValue("Id")),
             EnemyName = parse.GetFieldValue("EnemyName"),
             GravityRadius = float.Parse(parse.GetFieldValue("GravityRadius"), CultureInfo.InvariantCulture),
             GravityValue = float.Parse(parse.GetFieldValue("GravityValue"), CultureInfo.InvariantCulture),

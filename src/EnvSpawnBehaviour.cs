@@ -185,12 +185,12 @@ public class EnvSpawnBehaviour : AbstractBehaviour
                 spawnStarObj.transform.eulerAngles = new Vector3(spawnStarObj.transform.eulerAngles.x, spawnStarObj.transform.eulerAngles.y, 0);
             }
 
-            AbstractStarActBehaviour abstarctStar = spawnStarObj.GetComponent<AbstractStarActBehaviour>();
-            abstarctStar.SetEntityData(enemy, dir);
+            AbstractStarActBehaviour abstractStar = spawnStarObj.GetComponent<AbstractStarActBehaviour>();
+            abstractStar.SetEntityData(enemy, dir);
 
             if (this.m_HideGravityWarning)
             {
-                abstarctStar.HideGravityWarning();
+                abstractStar.HideGravityWarning();
             }
         }
     }
@@ -292,9 +292,8 @@ public class EnvSpawnBehaviour : AbstractBehaviour
                     break;
             }
         }
-        dir = StarSpawnDir.Up;
         this.m_SpawnEnemyPos = this.m_UpSpawnPos;
-        return dir;
+        return StarSpawnDir.Up;
     }
 
     /// <summary>
@@ -304,15 +303,15 @@ public class EnvSpawnBehaviour : AbstractBehaviour
     /// <returns></returns>
     private Vector3 GetEnemySpawnPos(StarSpawnDir dir)
     {
-        float AxisValue;
+        float axisValue;
         // Up and Down spawns spread along x; Left and Right spread along y.
         if (dir == StarSpawnDir.Up || dir == StarSpawnDir.Down)
         {
-            AxisValue = this.m_SpawnEnemyPos.x;
+            axisValue = this.m_SpawnEnemyPos.x;
         }
         else
         {
-            AxisValue = this.m_SpawnEnemyPos.y;
+            axisValue = this.m_SpawnEnemyPos.y;
         }
 
         //一定范围的缓冲随机
@@ -321,18 +320,13 @@ public class EnvSpawnBehaviour : AbstractBehaviour
         int posSign = UnityEngine.Random.Range(0, 10);
         if (posSign < 5)
         {
-            offsetVal *= (-1);
+            offsetVal *= -1;
         }
-        Vector3 vector = Vector3.zero;
         if (dir == StarSpawnDir.Up || dir == StarSpawnDir.Down)
         {
-            vector = new Vector3(AxisValue + offsetVal, this.m_SpawnEnemyPos.y, this.m_SpawnEnemyPos.z);
+            return new Vector3(axisValue + offsetVal, this.m_SpawnEnemyPos.y, this.m_SpawnEnemyPos.z);
         }
-        else
-        {
-            vector = new Vector3(this.m_SpawnEnemyPos.x, AxisValue + offsetVal, this.m_SpawnEnemyPos.z);
-        }
-        return vector;
+        return new Vector3(this.m_SpawnEnemyPos.x, axisValue + offsetVal, this.m_SpawnEnemyPos.z);
     }
 
     #endregion

@@ -18,7 +18,7 @@ public class GameLevelModel : AbstractModel<GameLevelModel, GameLevel>
     {
         return new GameLevel()
         {
-            Id = int.Parse(parse.GetFieldValue("Id").ToString()),
+            Id = int.Parse(parse.GetFieldValue("Id")),
             LevelDuration = float.Parse(parse.GetFieldValue("LevelDuration"), CultureInfo.InvariantCulture),
             GetValue = int.Parse(parse.GetFieldValue("GetValue")),
             GetBounce = int.Parse(parse.GetFieldValue("GetBounce")),

@@ -149,12 +149,10 @@ public class GameRunMgr : AbstractMgrBase
         if (m_SelectedShip == null)
         {
             UserResourceEntity user = UserPeresistData.Instance.GetUserResource();
-            ShipEntity ship = m_LevelDataCtrl.LoadShipWithID(user.SelectedShip);
-            m_SelectedShip = ship;
+            m_SelectedShip = m_LevelDataCtrl.LoadShipWithID(user.SelectedShip);
         }
 
-        float time = level.LevelDuration;
-        m_LevelDataCtrl.CountLevelTimer(time);
+        m_LevelDataCtrl.CountLevelTimer(level.LevelDuration);
         m_PlayerCtrl.EnableMove(true);
         m_LevelData = level;
         List<EnemyEntity> enemyList = new List<EnemyEntity>();
@@ -222,14 +220,12 @@ public class GameRunMgr : AbstractMgrBase
 
     private GameLevel GetCurrentLevelData(int level)
     {
-        GameLevel levelData = m_LevelDataCtrl.LoadLevelData(level);
-        return levelData;
+        return m_LevelDataCtrl.LoadLevelData(level);
     }
 
     private EnemyEntity GetEnemyData(int enemyId)
     {
-        EnemyEntity enemyData = m_LevelDataCtrl.LoadEnemyData(enemyId);
-        return enemyData;
+        return m_LevelDataCtrl.LoadEnemyData(enemyId);
     }
 
     private void HideGravityWarningMethod(object parameter)
@@ -240,11 +236,9 @@ public class GameRunMgr : AbstractMgrBase
 
     private void SetScrollSpeedMethod(object parameter)
     {
-        var shipId = m_UserData.SelectedShip;
         if (m_SelectedShip == null)
         {
-            ShipEntity ship = m_LevelDataCtrl.LoadShipWithID(shipId);
-            m_SelectedShip = ship;
+            m_SelectedShip = m_LevelDataCtrl.LoadShipWithID(m_UserData.SelectedShip);
         }
 
         m_EnvCtrl.SetScrollSpeed(m_SelectedShip.ShipSpeed);
@@ -262,10 +256,10 @@ public class GameRunMgr : AbstractMgrBase
         bool isInit = (bool)parameter;
         SetSuspendGame(!isInit);
         var maskTarget = m_UICtrl.GetMaskTarget();
-        var handler = GameObject.FindGameObjectWithTag(GameTags.Player);
+        var player = GameObject.FindGameObjectWithTag(GameTags.Player);
         // The mask over the launch window is centred on the ship's screen position, so the ship
         // must already be placed and Camera.main must exist when this runs.
-        var pos = Camera.main.WorldToScreenPoint(handler.transform.position);
+        var pos = Camera.main.WorldToScreenPoint(player.transform.position);
         maskTarget.position = pos;
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UILaunch, !isInit);
         if (isInit)
@@ -407,7 +401,6 @@ public class GameRunMgr : AbstractMgrBase
 
     private void RestartMethod(object parameter)
     {
-        UserPeresistData.Instance.GetUserResource();
         // A restart costs 5 HP, and the cost is saved before the restart screen opens, so leaving
         // at this point still keeps the charge.
         UserPeresistData.Instance.ConsumeHP(GameTags.ShipRilefeHP);

@@ -15,7 +15,7 @@ public class GameSceneModel : AbstractModel<GameSceneModel, GameSceneEntity>
     {
         return new GameSceneEntity()
         {
-            Id = int.Parse(parse.GetFieldValue("Id").ToString()),
+            Id = int.Parse(parse.GetFieldValue("Id")),
             SceneName = parse.GetFieldValue("SceneName"),
             SceneNpcID = parse.GetFieldValue("SceneNpcID"),
         };

@@ -126,10 +126,10 @@ public class GameStartMgr : AbstractMgrBase
     /// </summary>
     private void CancelUpShipMethod(object parameter)
     {
-        var Ships = this.m_DataCtrl.GetShipData(this.m_UserData.OwnShips);
-        foreach (var Ship in Ships)
+        var ships = this.m_DataCtrl.GetShipData(this.m_UserData.OwnShips);
+        foreach (var ship in ships)
         {
-            Ship.ShipTempSpeed = Ship.ShipSpeed;
+            ship.ShipTempSpeed = ship.ShipSpeed;
         }
 
         var tempUser = Singleton<UserPeresistData>.Instance.GetUserResource();
@@ -149,7 +149,7 @@ public class GameStartMgr : AbstractMgrBase
         int tNextSpeed = int.Parse(tSpeed);
         int tSetSelectShipID = int.Parse(tSelectShipID);
 
-        ShipEntity tSelectShip = this.m_DataCtrl.GetSingleShipDataWithID(int.Parse(tSelectShipID));
+        ShipEntity tSelectShip = this.m_DataCtrl.GetSingleShipDataWithID(tSetSelectShipID);
         // Only a speed above the ship's maximum is refused. A speed equal to the maximum can still
         // be bought.
         if (tNextSpeed > tSelectShip.ShipMaxSpeed)
@@ -158,15 +158,14 @@ public class GameStartMgr : AbstractMgrBase
         }
         else
         {
-            int speed = int.Parse(tSpeed);
             // The cost rises by 10 minerals per step. Buying speed 4 costs 10 * (4 - 1) = 30.
-            int lastMineral = (10) * (speed - 1);
+            int lastMineral = 10 * (tNextSpeed - 1);
             if (Singleton<UserPeresistData>.Instance.CheckUseMineral(lastMineral))
             {
                 // Only temporary values change here. ChangeUserOwnShipMethod commits the minerals,
                 // and CancelUpShipMethod rolls them back.
                 tSelectShip.ShipTempSpeed = tNextSpeed;
-                this.m_GameStartUI.UpSpeedMineralChange(speed);
+                this.m_GameStartUI.UpSpeedMineralChange(tNextSpeed);
                 Singleton<UserPeresistData>.Instance.TempUserMineral(lastMineral);
                 this.m_GameStartUI.UpShipSpeed(tNextSpeed);
             }
@@ -205,8 +204,6 @@ public class GameStartMgr : AbstractMgrBase
         // parameter must be a boxed int ship id. Saving and the UI refresh happen only when
         // BuyShip reports success; otherwise nothing changes here.
         int tNewShipId = (int)parameter;
-        UserResourceEntity user = Singleton<UserPeresistData>.Instance.GetUserResource();
-        
         if (Singleton<UserPeresistData>.Instance.BuyShip(tNewShipId))
         {
             Singleton<UserPeresistData>.Instance.SaveToJson();
@@ -244,9 +241,9 @@ public class GameStartMgr : AbstractMgrBase
     /// Unlike ScrollLevelMethod, this writes the level straight into the resource object returned
     /// by UserPeresistData.
     /// </summary>
-    private void SelectLevelMethod(object paramete)
+    private void SelectLevelMethod(object parameter)
     {
-        int levelID = (int)paramete;
+        int levelID = (int)parameter;
         UserResourceEntity user = Singleton<UserPeresistData>.Instance.GetUserResource();
         user.CurrentLevel = levelID;
         

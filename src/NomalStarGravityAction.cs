@@ -43,7 +43,7 @@ public class NomalStarGravityAction : AbstractGravity
         {
             // Pull is the unit direction times m_GravityValue, e.g. a value of 3 gives a length-3
             // vector.
-            Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, pos * (m_GravityValue));
+            Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.UpdateGravity, pos * m_GravityValue);
         }
     }
 }

@@ -87,7 +87,7 @@ public class PlayerActBehaviour : AbstractRoleBehaviour
         {
             // The call keeps the input state up to date while movement is locked; its result is
             // not used.
-            var tempPos = m_InputCtrl.CheckMove(transform.position, m_EnableMove);
+            m_InputCtrl.CheckMove(transform.position, m_EnableMove);
             m_PlayerMoveAction.UpdateGravity(Vector2.zero);
             m_PlayerMoveAction.StopPlayerVelocity();
         }
@@ -152,7 +152,7 @@ public class PlayerActBehaviour : AbstractRoleBehaviour
     public void RecoverNormalSpeed()
     {
         m_PlayerMoveAction.RecoveNormalSpeed();
-        m_FireAnim.gameObject.transform.localPosition = new Vector3(m_FirePos.x, m_FirePos.y, m_FirePos.z);
+        m_FireAnim.gameObject.transform.localPosition = m_FirePos;
         m_FireAnim.gameObject.transform.localScale = new Vector3(m_FireScale.x, m_FireScale.y, 1);
     }
 

@@ -45,9 +45,9 @@ public class PlayerCtrl : RoleCtrl
     {
         // The ship id must match a ShipTypeEnum value; its name is the resource key that gets
         // loaded.
-        ShipTypeEnum t = (ShipTypeEnum)ship.Id;
+        ShipTypeEnum shipType = (ShipTypeEnum)ship.Id;
         GameObject player =
-          Singleton<ResourcesMgr>.Instance.Load(ResourcesMgr.ResourceType.Role_Ship, t.ToString(), true, true);
+          Singleton<ResourcesMgr>.Instance.Load(ResourcesMgr.ResourceType.Role_Ship, shipType.ToString(), true, true);
 
         m_PlayerAct = player.GetComponent<PlayerActBehaviour>();
         // The loaded ship's move and gravity speeds are taken from ShipSpeed.

@@ -18,7 +18,7 @@ public class ShipModel : AbstractModel<ShipModel, ShipEntity>
     {
         return new ShipEntity()
         {
-            Id = int.Parse(parse.GetFieldValue("Id").ToString()),
+            Id = int.Parse(parse.GetFieldValue("Id")),
             ShipName = parse.GetFieldValue("ShipName"),
             ShipSpeed = float.Parse(parse.GetFieldValue("ShipSpeed"), CultureInfo.InvariantCulture),
             ShipSprite = parse.GetFieldValue("ShipSprite"),

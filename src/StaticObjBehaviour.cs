@@ -14,8 +14,7 @@ public class StaticObjBehaviour : AbstractStarActBehaviour
     {
         base.ObjEnable();
         // Values from 0 to 9; only 6 to 9 spin, about 40%.
-        int staus = UnityEngine.Random.Range(0, 10);
-        m_RotateVal = staus;
+        m_RotateVal = UnityEngine.Random.Range(0, 10);
     }
 
     protected override void OnUpdate()

@@ -122,7 +122,7 @@ public class UILaunch : UIWindowBase
         this.Target.rectTransform.GetWorldCorners(m_Corners);
         // Corners 0 and 2 are bottom-left and top-right, so this is half the diagonal in canvas
         // space; for a 200x200 target it is about 141.
-        m_Diameter = (Vector2.Distance(WorldToCanvasPos(canvas, m_Corners[0]), WorldToCanvasPos(canvas, m_Corners[2]))) / 2;
+        m_Diameter = Vector2.Distance(WorldToCanvasPos(canvas, m_Corners[0]), WorldToCanvasPos(canvas, m_Corners[2])) / 2;
 
         float width = (m_Corners[3].x - m_Corners[0].x) / 2;
         float height = (m_Corners[1].y - m_Corners[0].y) / 2;

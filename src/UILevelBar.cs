@@ -259,8 +259,7 @@ public class UILevelBar : UIBase {
                     // Moving back to level 1 hides page 3, since it now holds level 1's wrapped
                     // left neighbour.
                     if(nextLevel == 1) {
-                        UIPageItem uIPageItem = allPages1[3].GetComponent<UIPageItem>();
-                        uIPageItem.SetHidden(false);
+                        allPages1[3].GetComponent<UIPageItem>().SetHidden(false);
                     }
 
 
@@ -296,9 +295,7 @@ public class UILevelBar : UIBase {
     private string GetPageLevelWithCurrentPage() {
 
         Page curPage = m_ScrollPage.GetCurrentPage();
-        string levelVal = curPage.GetComponent<UIPageItem>().GetCurrentLevel();
-
-        return levelVal;
+        return curPage.GetComponent<UIPageItem>().GetCurrentLevel();
     }
 
     /// <summary>
@@ -575,9 +572,7 @@ public class UILevelBar : UIBase {
         m_ScrollRect.DisableDragging = true;
 
         // Works out to level - 1; e.g. level 6 gives 4 + 1 = 5.
-        int lastLevel = ((level - 1) / 4) * 4 + ((level - 1) % 4);
-
-        m_LastLevel = lastLevel;
+        m_LastLevel = ((level - 1) / 4) * 4 + ((level - 1) % 4);
         m_CurCheckLevel = level;
         m_MaxLevel = maxLevel;
 
@@ -626,8 +621,8 @@ public class UILevelBar : UIBase {
         // Assumes at least three pages exist, as with the more-than-four-level case that calls it.
         Page[] allPages = transform.GetComponentsInChildren<Page>();
 
-        string lastText_1 = allPages[0].GetComponent<UIPageItem>().GetCurrentLevel();
-        int lastValue = int.Parse(lastText_1);
+        string lastText = allPages[0].GetComponent<UIPageItem>().GetCurrentLevel();
+        int lastValue = int.Parse(lastText);
 
 
         string curText = allPages[1].GetComponent<UIPageItem>().GetCurrentLevel();

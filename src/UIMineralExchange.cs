@@ -181,10 +181,10 @@ public class UIMineralExchange : UIWindowBase {
 
         // Applies the stored amounts directly to the stored user resource, then asks the scene to
         // refresh the resource UI and close this window.
-        UserResourceEntity m_UserResource = Singleton<UserPeresistData>.Instance.GetUserResource();
-        m_UserResource.MineralCount += m_MineralCount;  // 获取矿产
+        UserResourceEntity userResource = Singleton<UserPeresistData>.Instance.GetUserResource();
+        userResource.MineralCount += m_MineralCount;  // 获取矿产
 
-        m_UserResource.StoneCount -= m_GemStoneCount;   // 减少钻石
+        userResource.StoneCount -= m_GemStoneCount;   // 减少钻石
 
         // 数据刷新
         Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.SceneActEvent, ObserverEventContent.RefreshUserResourceUI, null);

@@ -349,12 +349,10 @@ public class UIShipHouse : UIWindowBase {
         // The current speed is read from the displayed text, which must hold an integer, otherwise
         // int.Parse throws. Shown 7 requests 8. No check against the maximum speed is made here.
         speed++;
-        //船ID数据
-        int shipID = m_SelectedShipID;
         // Both values are sent as strings under these keys.
         Dictionary<string, string> t = new Dictionary<string, string>();
         t.Add("Speed", speed.ToString());
-        t.Add("SelectShipID",shipID.ToString());
+        t.Add("SelectShipID",m_SelectedShipID.ToString());
         Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.PlayerCtrlEvent,ObserverEventContent.UpSpeed,t);
     }
 
@@ -364,9 +362,7 @@ public class UIShipHouse : UIWindowBase {
     public void UpShipSpeed(int speed) {
         m_SpeedTxt.text = speed.ToString();
         // The slider shows the fraction of maximum speed. For example, 8 out of 20 gives 0.4.
-        float per = speed;
-        per /= m_SelectedShipMaxSpeed;
-        m_UpShipSpeedSlider.value = per;        
+        m_UpShipSpeedSlider.value = speed / m_SelectedShipMaxSpeed;
     }
 
     private void ConfirmButClick() {

@@ -35,8 +35,7 @@ public class UIShipItem : UIBase {
 
         m_ShipData = shipData;
         // shipData must not be null; its ShipSprite names the sprite to load.
-        Sprite sprite = Singleton<ResourcesMgr>.Instance.LoadSprite(ResourcesMgr.ResourceType.PlayerSprite, shipData.ShipSprite, true);
-        m_ShipImg.sprite = sprite;
+        m_ShipImg.sprite = Singleton<ResourcesMgr>.Instance.LoadSprite(ResourcesMgr.ResourceType.PlayerSprite, shipData.ShipSprite, true);
     }
 
     public ShipEntity GetShipData() {

@@ -65,9 +65,7 @@ public class UISuccess : UIWindowBase
     {
         // The sprite is looked up by the enum member's name, so renaming a member needs an asset
         // with the matching name.
-        var unitHashTxt = type.ToString();
-        var unitSpt = Singleton<ResourcesMgr>.Instance.LoadSprite(ResourcesMgr.ResourceType.UIOther, unitHashTxt);
-        m_BounceUnit.sprite = unitSpt;
+        m_BounceUnit.sprite = Singleton<ResourcesMgr>.Instance.LoadSprite(ResourcesMgr.ResourceType.UIOther, type.ToString());
     }
 
     public void SetGetInfoValue(int value)
