@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Lifecycle base of the game's components: Awake runs GetMemberReference, Start runs OnInit,
-/// Update runs OnUpdate, FixedUpdate runs OnFixedUpdate and OnDestroy runs DestorySelf.
+/// Update runs OnUpdate, FixedUpdate runs OnFixedUpdate and OnDestroy runs DestroySelf.
 /// </summary>
 public abstract class AbstractBehaviour : MonoBehaviour
 {
@@ -28,7 +28,7 @@ public abstract class AbstractBehaviour : MonoBehaviour
 
     private void OnDestroy()
     {
-        DestorySelf();
+        DestroySelf();
     }
 
     protected abstract void GetMemberReference();
@@ -43,7 +43,7 @@ public abstract class AbstractBehaviour : MonoBehaviour
     {
     }
 
-    protected virtual void DestorySelf()
+    protected virtual void DestroySelf()
     {
     }
 }

@@ -1,14 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Base of the environment's actions, such as spawning enemies. OnDestroy runs DestroySelf.
+/// Base of the environment's actions, such as spawning enemies.
 /// </summary>
 public abstract class AbstractEnvAction : AbstractBehaviour
 {
-    protected abstract void DestroySelf();
-
-    protected sealed override void DestorySelf()
-    {
-        DestroySelf();
-    }
 }

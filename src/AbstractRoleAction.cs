@@ -1,14 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Base of the actions a role is made of (move, collide, gravity, attack, hurt, search). OnDestroy runs DestroySelf.
+/// Base of the actions a role is made of (move, collide, gravity, attack, hurt, search).
 /// </summary>
 public abstract class AbstractRoleAction : AbstractBehaviour
 {
-    protected abstract void DestroySelf();
-
-    protected sealed override void DestorySelf()
-    {
-        DestroySelf();
-    }
 }

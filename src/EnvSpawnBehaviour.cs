@@ -64,7 +64,7 @@ public class EnvSpawnBehaviour : AbstractBehaviour
     #region Logic
 
 
-    protected override void DestorySelf()
+    protected override void DestroySelf()
     {
     }
 

@@ -1,14 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Base of the scene controllers that pass calls on to a role. OnDestroy runs DestroySelf.
+/// Base of the scene controllers that pass calls on to a role.
 /// </summary>
 public abstract class RoleCtrl : AbstractBehaviour
 {
-    protected abstract void DestroySelf();
-
-    protected sealed override void DestorySelf()
-    {
-        DestroySelf();
-    }
 }

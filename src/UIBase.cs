@@ -1,14 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Base of the UI components. OnDestroy runs DestroySelf.
+/// Base of the UI components.
 /// </summary>
 public abstract class UIBase : AbstractBehaviour
 {
-    protected abstract void DestroySelf();
-
-    protected sealed override void DestorySelf()
-    {
-        DestroySelf();
-    }
 }
