@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 6: game over, revive, restart.</summary>
+/// <summary>Game over, revive, restart.</summary>
 public class GameOverTests : PlayTest
 {
     /// <summary>Starts level 1, is hit by its first enemy and waits for the revive window.</summary>

@@ -72,7 +72,7 @@ public abstract class PlayTest : GameTest
     }
 }
 
-/// <summary>Issue 5: play a level.</summary>
+/// <summary>Play a level.</summary>
 public class RunTests : PlayTest
 {
     [Fact]

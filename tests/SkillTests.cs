@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 8: the speed-boost skill.</summary>
+/// <summary>The speed-boost skill.</summary>
 public class SkillTests : PlayTest
 {
     /// <summary>A fresh one-unit drag sideways: the part of it the ship follows in one frame.</summary>

@@ -1,7 +1,7 @@
 using Together;
 using Xunit;
 
-/// <summary>Issue 7: finish a level.</summary>
+/// <summary>Finish a level.</summary>
 public class SuccessTests : PlayTest
 {
     /// <summary>Plays the level from the top-left corner, reviving when hit, until its time is up.</summary>
