@@ -67,7 +67,7 @@ public abstract class AbstractGravity : AbstractRoleAction
 
     private void OnTriggerExit2D(Collider2D other)
     {
-        GravityRadisuExit(other);
+        GravityRadiusExit(other);
     }
 
     public void SetGravity(EnemyEntity enemy)
@@ -115,5 +115,5 @@ public abstract class AbstractGravity : AbstractRoleAction
     }
 
     protected abstract void GravityRadiusEnter(Collider2D collision);
-    protected abstract void GravityRadisuExit(Collider2D collision);
+    protected abstract void GravityRadiusExit(Collider2D collision);
 }

@@ -58,7 +58,7 @@ public class BlackHoleGravityAction : AbstractGravity
         }
     }
 
-    protected override void GravityRadisuExit(Collider2D collision)
+    protected override void GravityRadiusExit(Collider2D collision)
     {
         if (m_GravityValue == 0)
             return;

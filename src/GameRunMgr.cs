@@ -403,7 +403,7 @@ public class GameRunMgr : AbstractMgrBase
     {
         // A restart costs 5 HP, and the cost is saved before the restart screen opens, so leaving
         // at this point still keeps the charge.
-        UserPeresistData.Instance.ConsumeHP(GameTags.ShipRilefeHP);
+        UserPeresistData.Instance.ConsumeHP(GameTags.ShipRelifeHP);
         UserPeresistData.Instance.SaveToJson();
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UIGameOver, false);
         m_UICtrl.OpenUIWindow(UIWindowName.GameRunCanvas, WindowUIType.UIReStart, true);

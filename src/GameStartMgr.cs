@@ -272,13 +272,13 @@ public class GameStartMgr : AbstractMgrBase
                 if (!this.m_GameStartUI.ConfigureShip)
                 {
                     var tShips = this.m_DataCtrl.GetShipData(this.m_UserData.OwnShips);
-                    this.m_GameStartUI.SetShipHorseData(tShips);
+                    this.m_GameStartUI.SetShipHouseData(tShips);
                     this.m_GameStartUI.ConfigureShip = true;
                     this.m_OwnShipDatas = tShips;
                 }
                 else
                 {
-                    this.m_GameStartUI.SetShipHorseInit(this.m_OwnShipDatas[0]);
+                    this.m_GameStartUI.SetShipHouseInit(this.m_OwnShipDatas[0]);
                 }
                 break;
             default:

@@ -26,5 +26,5 @@ public static class GameTags
   public const string Eagle = "Eagle(Clone)";
   public const string HuntSky = "HuntSky(Clone)";
   public const string Rocket = "Rocket(Clone)";
-  public const int ShipRilefeHP = 5;
+  public const int ShipRelifeHP = 5;
 }

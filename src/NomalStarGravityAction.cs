@@ -19,7 +19,7 @@ public class NomalStarGravityAction : AbstractGravity
         }
     }
 
-    protected override void GravityRadisuExit(Collider2D collision)
+    protected override void GravityRadiusExit(Collider2D collision)
     {
         if (m_GravityValue == 0)
             return;

@@ -151,7 +151,7 @@ public class PlayerActBehaviour : AbstractRoleBehaviour
 
     public void RecoverNormalSpeed()
     {
-        m_PlayerMoveAction.RecoveNormalSpeed();
+        m_PlayerMoveAction.RecoverNormalSpeed();
         m_FireAnim.gameObject.transform.localPosition = m_FirePos;
         m_FireAnim.gameObject.transform.localScale = new Vector3(m_FireScale.x, m_FireScale.y, 1);
     }

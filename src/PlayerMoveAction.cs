@@ -34,12 +34,12 @@ public class PlayerMoveAction : RoleMoveAction
 
     public void PlayerUpSpeed()
     {
-        // PlayerUpSpeed and RecoveNormalSpeed must be paired; two boosts in a row give 6.25 times
+        // PlayerUpSpeed and RecoverNormalSpeed must be paired; two boosts in a row give 6.25 times
         // the speed.
         m_MoveSpeed *= 2.5f;
     }
 
-    public void RecoveNormalSpeed()
+    public void RecoverNormalSpeed()
     {
         m_MoveSpeed /= 2.5f;
     }

@@ -49,8 +49,8 @@ public class RoleHurtAction : AbstractRoleAction
     public void Hurt(float attack)
     {
         // Defence takes off part of the hit, never more than all of it.
-        float resultAttactVal = Mathf.Max(attack - this.m_Defend, 0);
-        this.m_CurrentHP -= resultAttactVal;
+        float resultAttackVal = Mathf.Max(attack - this.m_Defend, 0);
+        this.m_CurrentHP -= resultAttackVal;
         if (this.m_CurrentHP > 0)
         {
             if (this.HurtDelegate != null)

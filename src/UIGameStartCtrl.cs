@@ -120,14 +120,14 @@ public class UIGameStartCtrl : UIBase
         }
     }
 
-    public void SetShipHorseData(List<ShipEntity> ships)
+    public void SetShipHouseData(List<ShipEntity> ships)
     {
         m_ShipHouse.SetShipScrollData(ships);
     }
 
-    public void SetShipHorseInit(ShipEntity ship)
+    public void SetShipHouseInit(ShipEntity ship)
     {
-        m_ShipHouse.SetShipHorseInit(ship);
+        m_ShipHouse.SetShipHouseInit(ship);
     }
 
     public void SelectShipRefrence(ShipEntity ship)

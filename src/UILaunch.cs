@@ -17,7 +17,7 @@ public class UILaunch : UIWindowBase
 
     private Material m_Material;
 
-    private float m_Diameter;
+    private float m_TargetRadius;
 
     private float m_MaxSlider = 1000f;
 
@@ -78,7 +78,7 @@ public class UILaunch : UIWindowBase
         {
             // Shrinks the radius toward half of Target's diagonal, so the hole settles just around
             // Target; SmoothDamp carries m_Yvelocity between frames.
-            float sliderVal = Mathf.SmoothDamp(m_CurrentSlideVal, m_Diameter, ref m_Yvelocity, 0.3f);
+            float sliderVal = Mathf.SmoothDamp(m_CurrentSlideVal, m_TargetRadius, ref m_Yvelocity, 0.3f);
             // Skips the material write once the value stops changing; the flag stays set, so this
             // keeps running until the suspend button clears it.
             if (!Mathf.Approximately(sliderVal, m_CurrentSlideVal))
@@ -122,7 +122,7 @@ public class UILaunch : UIWindowBase
         this.Target.rectTransform.GetWorldCorners(m_Corners);
         // Corners 0 and 2 are bottom-left and top-right, so this is half the diagonal in canvas
         // space; for a 200x200 target it is about 141.
-        m_Diameter = Vector2.Distance(WorldToCanvasPos(canvas, m_Corners[0]), WorldToCanvasPos(canvas, m_Corners[2])) / 2;
+        m_TargetRadius = Vector2.Distance(WorldToCanvasPos(canvas, m_Corners[0]), WorldToCanvasPos(canvas, m_Corners[2])) / 2;
 
         float width = (m_Corners[3].x - m_Corners[0].x) / 2;
         float height = (m_Corners[1].y - m_Corners[0].y) / 2;

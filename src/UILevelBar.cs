@@ -207,7 +207,7 @@ public class UILevelBar : UIBase {
 
                 // The last level's right neighbour wraps to 1.
                 allPages[3].GetComponent<UIPageItem>().SetCurrentLevel(nextLevel == m_MaxLevel ? 1 : curPageVal + 2); // 三号页总是处于当前更后一位
-                allPages[3].GetComponent<UIPageItem>().SetHidden(true);
+                allPages[3].GetComponent<UIPageItem>().SetVisible(true);
 
 
 
@@ -259,7 +259,7 @@ public class UILevelBar : UIBase {
                     // Moving back to level 1 hides page 3, since it now holds level 1's wrapped
                     // left neighbour.
                     if(nextLevel == 1) {
-                        allPages1[3].GetComponent<UIPageItem>().SetHidden(false);
+                        allPages1[3].GetComponent<UIPageItem>().SetVisible(false);
                     }
 
 
@@ -463,7 +463,7 @@ public class UILevelBar : UIBase {
         if (pages.Length < 4) {
             return;
         }
-        pages[0].GetComponent<UIPageItem>().SetHidden(false);
+        pages[0].GetComponent<UIPageItem>().SetVisible(false);
     }
 
     /// <summary>

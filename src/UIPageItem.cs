@@ -60,7 +60,7 @@ public class UIPageItem : UIBase {
     /// 设置item显示
     /// </summary>
     /// <param name="enable"></param>
-    public void SetHidden(bool enable) {
+    public void SetVisible(bool enable) {
 
         m_PageText.gameObject.SetActive(enable);
         m_Content.gameObject.SetActive(enable);

@@ -224,7 +224,7 @@ public class UIShipHouse : UIWindowBase {
     /// <summary>
     /// 船舶厂开启时调用
     /// </summary>
-    public void SetShipHorseInit(ShipEntity ship) {
+    public void SetShipHouseInit(ShipEntity ship) {
         //选中船初始为1并水平滚动到ID为1的船上
         m_ShipScroll.SetCurrentPage(1);
         SelectShipRefrence(ship);
