@@ -350,10 +350,10 @@ public class UIShipHouse : UIWindowBase {
         // int.Parse throws. Shown 7 requests 8. No check against the maximum speed is made here.
         speed++;
         // Both values are sent as strings under these keys.
-        Dictionary<string, string> t = new Dictionary<string, string>();
-        t.Add("Speed", speed.ToString());
-        t.Add("SelectShipID",m_SelectedShipID.ToString());
-        Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.PlayerCtrlEvent,ObserverEventContent.UpSpeed,t);
+        Dictionary<string, string> tData = new Dictionary<string, string>();
+        tData.Add("Speed", speed.ToString());
+        tData.Add("SelectShipID",m_SelectedShipID.ToString());
+        Singleton<EventObserverMgr>.Instance.Dispatch(ObserverEventType.PlayerCtrlEvent,ObserverEventContent.UpSpeed,tData);
     }
 
     /// <summary>
